@@ -95,13 +95,13 @@ public class GamePlayDesign : MonoBehaviour {
 		GameObject[] _enemies = GameObject.FindGameObjectsWithTag ("enemy");
 		int i = _enemies.Length;
 		enemiesTargetText.text = _enemies.Length.ToString();
+		// enemiesTarget holds the remaining count, so kills are CurrentEnemies minus
+		// enemiesTarget.
+		enemiesTarget = i;
 		if (i <=0 && !isAdShownFailPanel) {
 			isAdShownFailPanel = true;
 			LevelComplete ();
 		}
-		// enemiesTarget holds the remaining count, so kills are CurrentEnemies minus
-		// enemiesTarget.
-		enemiesTarget = i;
 	}
 	public void Buttons(string BtnName)
 	{
