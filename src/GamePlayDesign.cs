@@ -42,9 +42,8 @@ public class GamePlayDesign : MonoBehaviour {
 		isLevelComplete = false;
 	}
 	void Start () {
-		// Until Resume saves the key, the slider defaults to 1.35 while the look sensitivity below
-		// defaults to 1.
-		slider.value = PlayerPrefs.GetFloat ("sensitvity", 1.35f);
+		// Until Resume saves the key, the slider defaults to 1, as the look sensitivity below.
+		slider.value = PlayerPrefs.GetFloat ("sensitvity", 1f);
 
 		// A stored 0, or no key, means assist is on. Sprite 1 marks the on state.
 		if (PlayerPrefs.GetInt ("autoaim", 0) == 0) {

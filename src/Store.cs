@@ -26,9 +26,8 @@ public class Store : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Rifle slot 0 is forced to be the equipped rifle on every start, so a saved rifle choice
-        // never survives a restart.
-        PlayerPrefs.SetInt("rifle", 1);
+        // Rifle slot 0 is the equipped rifle on a fresh save; a saved rifle choice is kept.
+        PlayerPrefs.SetInt("rifle", PlayerPrefs.GetInt("rifle", 1));
         // Must run after the rifle key is written, because initialization reads "rifle" to hide
         // the equip button of the equipped rifle.
         gunsInitialization();
@@ -104,7 +103,7 @@ public class Store : MonoBehaviour
     }
     /// <summary>
     /// Pistol 0 has no price and is treated as always owned. Prices: _1 costs 50, _2 costs 100, _3
-    /// costs 150 gold. With too little gold nothing changes and no message panel is opened.
+    /// costs 150 gold. With too little gold nothing changes but the not-enough-coins panel opens.
     /// </summary>
     public void PistolBuy(string name)
     {
@@ -121,6 +120,7 @@ public class Store : MonoBehaviour
             }
             else
             {
+                NotEnoughCoinsPanel.SetActive(true);
             }
         }
         else if (name == "_2")
@@ -134,6 +134,7 @@ public class Store : MonoBehaviour
             }
             else
             {
+                NotEnoughCoinsPanel.SetActive(true);
             }
         }
         else if (name == "_3")
@@ -147,6 +148,7 @@ public class Store : MonoBehaviour
             }
             else
             {
+                NotEnoughCoinsPanel.SetActive(true);
             }
         }
     }
@@ -167,6 +169,7 @@ public class Store : MonoBehaviour
             }
             else
             {
+                NotEnoughCoinsPanel.SetActive(true);
             }
         }
         else if (name == "_1")
@@ -180,6 +183,7 @@ public class Store : MonoBehaviour
             }
             else
             {
+                NotEnoughCoinsPanel.SetActive(true);
             }
         }
         else if (name == "_2")
@@ -193,6 +197,7 @@ public class Store : MonoBehaviour
             }
             else
             {
+                NotEnoughCoinsPanel.SetActive(true);
             }
         }
 
@@ -214,6 +219,7 @@ public class Store : MonoBehaviour
             }
             else
             {
+                NotEnoughCoinsPanel.SetActive(true);
             }
         }
     }
