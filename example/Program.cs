@@ -38,7 +38,11 @@ public static class Host
                 for (int i = 0; i < float.Parse(words[1]) / Engine.FrameLength; i++) Step();
                 return;
             }
-            if (words[0] == "key") Engine.Press(Enum.Parse<KeyCode>(words[1]));
+            if (words[0] == "key")
+            {
+                Engine.Press(Enum.Parse<KeyCode>(words[1]));
+                Step();
+            }
             else if (words[0] == "move") GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(float.Parse(words[1]), float.Parse(words[2]), float.Parse(words[3]));
             else if (words[0] == "kill") Kill();
             else Click(words);
