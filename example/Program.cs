@@ -47,7 +47,7 @@ public static class Host
             else if (words[0] == "kill") Kill();
             else Click(words);
         }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is NullReferenceException)
+        catch (Exception e)
         {
             Console.WriteLine("? " + line + ": " + e.Message);
             return;
