@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-    public const int Menu = 1, Game = 2, Levels = 12, EnemiesPerLevel = 5;
+    public const int Menu = 1, Game = 2, Levels = 12;
 
     /// <summary>The enemy animation controller's parameters.</summary>
     public static readonly string[] EnemyFlags = { "isFiring", "suspicious", "crouch" };
