@@ -125,6 +125,8 @@ public class EnemyAI : MonoBehaviour {
 				}
 			}
 		} else {
+			// Ends the engagement; JustFire stops at its next check.
+			isEngage = false;
 			GetComponent<Animator> ().SetBool ("isFiring", false);
 			GetComponent<Animator> ().SetBool ("suspicious", false);
 			GetComponent<Animator> ().SetBool ("crouch", false);
@@ -150,11 +152,12 @@ public class EnemyAI : MonoBehaviour {
 	}
 	/// <summary>
 	/// Each cycle fires for 7.5 seconds, then crouches if any crate is within 5 units, then waits 3
-	/// seconds. isEngage is checked only once per 10.5 second cycle.
+	/// seconds. isEngage and Health are checked only once per 10.5 second cycle; once the loop ends
+	/// a new engagement may start another.
 	/// </summary>
 	IEnumerator JustFire()
 	{
-		while (isEngage) {
+		while (isEngage && Health > 0) {
 			GetComponent<Animator> ().SetBool ("crouch", false);
 			GetComponent<Animator> ().SetBool ("isFiring", true);
 			GameObject[] crate = GameObject.FindGameObjectsWithTag ("crate");
@@ -167,7 +170,7 @@ public class EnemyAI : MonoBehaviour {
 			}
 			yield return new WaitForSeconds (3.0f);
 		}
-
+		isEnemySpoted = false;
 	}
 	void LookToPlayer(){
 		Rotation = Quaternion.LookRotation(Player.position- transform.position);

@@ -14,6 +14,8 @@ public class GamePlayDesign : MonoBehaviour {
 	public GameObject player , PlayerTransformationPosition;
 	public Text enemiesTargetText;
 	public int enemiesTarget;
+	// The kills LevelFail has paid already, so a payout after a continue pays only the new ones.
+	int killsPaid;
 	public Text[] enemyKilledRewardText;
 	public Text[] RewardText;
 	public GameObject AutoAim;
@@ -198,8 +200,9 @@ public class GamePlayDesign : MonoBehaviour {
 	{
 		HUD [0].SetActive (false);
 		HUD [1].SetActive (false);
-		// Pays 10 gold per kill, for example 8 of 10 enemies killed gives 80 gold.
-		int temp = (MainMenu.CurrentEnemies - enemiesTarget) * 10; 
+		// Pays 10 gold per kill not paid yet, for example 8 of 10 enemies killed gives 80 gold.
+		int temp = (MainMenu.CurrentEnemies - enemiesTarget - killsPaid) * 10; 
+		killsPaid = MainMenu.CurrentEnemies - enemiesTarget;
 		enemyKilledRewardText [0].text = (MainMenu.CurrentEnemies - enemiesTarget).ToString("F0");
 		RewardText [0].text = temp.ToString();
 		PlayerPrefs.SetInt ("gold", PlayerPrefs.GetInt ("gold") + temp);
@@ -227,7 +230,7 @@ public class GamePlayDesign : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("levels") <= MainMenu.CurrentLevel) {
 			PlayerPrefs.SetInt ("levels", MainMenu.CurrentLevel);
 		}
-		int temp = (MainMenu.CurrentEnemies - enemiesTarget) * 10; 
+		int temp = (MainMenu.CurrentEnemies - enemiesTarget - killsPaid) * 10; 
 		enemyKilledRewardText [1].text = (MainMenu.CurrentEnemies - enemiesTarget).ToString("F0");
 		RewardText [1].text = temp.ToString();
 		PlayerPrefs.SetInt ("gold", PlayerPrefs.GetInt ("gold") + temp);

@@ -61,6 +61,8 @@ public class EnemyAITests : Play
         enemies[4].isFire = false;
         Do("move 0 0 200", "wait 1");
         Assert.All(enemies, e => Assert.Equal(Idle, Flags(e)));
+        Do("wait 11", "move 0 0 0");
+        Assert.Equal(Firing, Flags(enemies[0]));
     }
 
     [Fact]

@@ -92,6 +92,7 @@ public class GamePlayDesignTests : Play
         Assert.Equal(0f, game.player.transform.position.z);
         Do("kill", "kill", "kill");
         Assert.Equal(1, PlayerPrefs.GetInt("levels"));
+        Assert.Equal(50, PlayerPrefs.GetInt("gold"));
     }
 
     [Fact]
