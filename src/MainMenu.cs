@@ -93,8 +93,8 @@ public class MainMenu : MonoBehaviour {
     {
 
         AdsManager.Instance.ShowSmartBannerAtBottom();
-        //level
-        for (int i = 0; i <= PlayerPrefs.GetInt("levels"); i++) { MapPanel.transform.GetChild(0).GetChild(i).GetComponent<Button>().interactable = true; }
+        //level, up to the last button once the last level is complete
+        for (int i = 0; i <= PlayerPrefs.GetInt("levels") && i < MapPanel.transform.GetChild(0).childCount; i++) { MapPanel.transform.GetChild(0).GetChild(i).GetComponent<Button>().interactable = true; }
 
         //set button
         GoldText.text = PlayerPrefs.GetInt("gold").ToString();

@@ -45,6 +45,10 @@ public class MainMenuTests : Play
         Assert.True(AudioListener.pause);
         Assert.False(menu.newGamPanel.activeSelf);
         Assert.True(menu.LevelPanel.activeSelf && menu.MapPanel.activeSelf);
+
+        PlayerPrefs.SetInt("levels", 12);
+        Host.Start();
+        Assert.Equal("30", Menu().GoldText.text);
     }
 
     [Fact]
