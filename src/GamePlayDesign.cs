@@ -23,7 +23,7 @@ public class GamePlayDesign : MonoBehaviour {
 	public Sprite[] AutomAim;
 
 	public static bool isLevelComplete;
-	bool isAdShownFailPanel;
+	bool isLevelOver;
 	public static bool reward;
 	public GameObject RewardPanel;
 
@@ -35,7 +35,7 @@ public class GamePlayDesign : MonoBehaviour {
 	{
 		timer = 3.0f;
 		reward = false;
-		isAdShownFailPanel = false;
+		isLevelOver = false;
 		// CurrentLevel is 1-based, so level 1 uses spawn child 0. There must be at least
 		// CurrentLevel children.
 		player.transform.position = PlayerTransformationPosition.transform.GetChild (MainMenu.CurrentLevel - 1).transform.position;
@@ -54,10 +54,7 @@ public class GamePlayDesign : MonoBehaviour {
 			
 			AutoAim.GetComponent<vp_NGUICrosshair> ().AssistedTargeting = false;
 		}
-		int IntAmobAxis = PlayerPrefs.GetInt ("autoaim");
-
-
-		if (IntAmobAxis == 0)
+		if (PlayerPrefs.GetInt ("autoaim") == 0)
 			AutoAimButton.image.sprite = AutomAim [1];
 		else
 			AutoAimButton.image.sprite = AutomAim [0];
@@ -94,13 +91,12 @@ public class GamePlayDesign : MonoBehaviour {
 		// Enemies are counted by tag every frame. A killed enemy counts only once it loses the tag
 		// or is destroyed. The flag makes LevelComplete run once.
 		GameObject[] _enemies = GameObject.FindGameObjectsWithTag ("enemy");
-		int i = _enemies.Length;
 		enemiesTargetText.text = _enemies.Length.ToString();
 		// enemiesTarget holds the remaining count, so kills are CurrentEnemies minus
 		// enemiesTarget.
-		enemiesTarget = i;
-		if (i <=0 && !isAdShownFailPanel) {
-			isAdShownFailPanel = true;
+		enemiesTarget = _enemies.Length;
+		if (_enemies.Length <=0 && !isLevelOver) {
+			isLevelOver = true;
 			LevelComplete ();
 		}
 	}
@@ -121,9 +117,9 @@ public class GamePlayDesign : MonoBehaviour {
 		} else if (BtnName == "autoaim") {
 			// Toggles between 0 and 1. With no key stored it reads 0, so the first press turns
 			// assist off.
-			int vSyncValue = ((PlayerPrefs.GetInt ("autoaim") == 0) ? 1 : 0);
-			PlayerPrefs.SetInt ("autoaim", vSyncValue);
-			if (vSyncValue == 0)
+			int autoAim = ((PlayerPrefs.GetInt ("autoaim") == 0) ? 1 : 0);
+			PlayerPrefs.SetInt ("autoaim", autoAim);
+			if (autoAim == 0)
 				AutoAimButton.image.sprite = AutomAim [1];
 			else
 				AutoAimButton.image.sprite = AutomAim [0];
@@ -140,7 +136,7 @@ public class GamePlayDesign : MonoBehaviour {
 			player.GetComponent<vp_NGUISimpleHUDMobile> ().enabled = true;
 
 			// Clears the flag so the completion check in Update can fire again after the continue.
-			isAdShownFailPanel = false;
+			isLevelOver = false;
 			// Refills the health slider to its maximum before the HUD is shown again.
 			HUD [0].transform.GetChild (3).GetComponent<Slider> ().value = HUD [0].transform.GetChild (3).GetComponent<Slider> ().maxValue;
 			HUD [0].SetActive (true);
@@ -201,11 +197,11 @@ public class GamePlayDesign : MonoBehaviour {
 		HUD [0].SetActive (false);
 		HUD [1].SetActive (false);
 		// Pays 10 gold per kill not paid yet, for example 8 of 10 enemies killed gives 80 gold.
-		int temp = (MainMenu.CurrentEnemies - enemiesTarget - killsPaid) * 10; 
+		int gold = (MainMenu.CurrentEnemies - enemiesTarget - killsPaid) * 10; 
 		killsPaid = MainMenu.CurrentEnemies - enemiesTarget;
 		enemyKilledRewardText [0].text = (MainMenu.CurrentEnemies - enemiesTarget).ToString("F0");
-		RewardText [0].text = temp.ToString();
-		PlayerPrefs.SetInt ("gold", PlayerPrefs.GetInt ("gold") + temp);
+		RewardText [0].text = gold.ToString();
+		PlayerPrefs.SetInt ("gold", PlayerPrefs.GetInt ("gold") + gold);
 		AdsManager.Instance.ShowSmartBannerAtTop ();
 		AdsManager.Instance.ShowHeyzappUnityAndAdmob ();
 
@@ -216,8 +212,8 @@ public class GamePlayDesign : MonoBehaviour {
 	void fail()
 	{
 		LevelFailPanel.SetActive (true);
-		if (!isAdShownFailPanel) {
-			isAdShownFailPanel = true;
+		if (!isLevelOver) {
+			isLevelOver = true;
 		}
 	}
 	public void LevelComplete()
@@ -230,10 +226,10 @@ public class GamePlayDesign : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("levels") <= MainMenu.CurrentLevel) {
 			PlayerPrefs.SetInt ("levels", MainMenu.CurrentLevel);
 		}
-		int temp = (MainMenu.CurrentEnemies - enemiesTarget - killsPaid) * 10; 
+		int gold = (MainMenu.CurrentEnemies - enemiesTarget - killsPaid) * 10; 
 		enemyKilledRewardText [1].text = (MainMenu.CurrentEnemies - enemiesTarget).ToString("F0");
-		RewardText [1].text = temp.ToString();
-		PlayerPrefs.SetInt ("gold", PlayerPrefs.GetInt ("gold") + temp);
+		RewardText [1].text = gold.ToString();
+		PlayerPrefs.SetInt ("gold", PlayerPrefs.GetInt ("gold") + gold);
 		AdsManager.Instance.ShowSmartBannerAtTop ();
 		AdsManager.Instance.ShowUnityAdmobStartApp ();
 		Invoke ("complete" , 2f);
