@@ -99,9 +99,8 @@ public class MainMenu : MonoBehaviour {
         //set button
         GoldText.text = PlayerPrefs.GetInt("gold").ToString();
 
-        int temp = PlayerPrefs.GetInt("autoaim");
         // Unset or 0 "autoaim" shows AutomAim[1]; any other value shows AutomAim[0].
-        if (temp == 0) { AutoAimButton.image.sprite = AutomAim[1]; }
+        if (PlayerPrefs.GetInt("autoaim") == 0) { AutoAimButton.image.sprite = AutomAim[1]; }
         else { AutoAimButton.image.sprite = AutomAim[0]; }
 
         Time.timeScale = 1f;
@@ -279,11 +278,11 @@ public class MainMenu : MonoBehaviour {
         }
         else if (BtnName == "autoaim")
         {
-            int temp;
-            if (PlayerPrefs.GetInt("autoaim") == 0) { temp = 1; } else { temp = 0; }
-            PlayerPrefs.SetInt("autoaim", temp);
+            int autoAim;
+            if (PlayerPrefs.GetInt("autoaim") == 0) { autoAim = 1; } else { autoAim = 0; }
+            PlayerPrefs.SetInt("autoaim", autoAim);
             // Same sprite mapping as Start, so the button matches the saved value.
-            if (temp == 0) { AutoAimButton.image.sprite = AutomAim[1]; }
+            if (autoAim == 0) { AutoAimButton.image.sprite = AutomAim[1]; }
             else { AutoAimButton.image.sprite = AutomAim[0]; }
         }
     }
