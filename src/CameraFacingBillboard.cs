@@ -14,10 +14,10 @@ public class CameraFacingBillboard : MonoBehaviour
         isOK = false;
         // The camera lookup is delayed by 1.05 s; until then Update does nothing and the object
         // keeps its original rotation.
-        Invoke("lte", 1.05f);
+        Invoke("FindCamera", 1.05f);
     }
 
-    void lte()
+    void FindCamera()
     {
         // Throws if no object is tagged MainCamera or that object has no Camera.
         m_Camera = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();

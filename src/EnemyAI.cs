@@ -13,12 +13,12 @@ public class EnemyAI : MonoBehaviour {
 	public float Health;
 	public GameObject BodyCollider , HeadCollider;
 	public GameObject EYE , Bullet;
-	bool isRandom;
+	bool isDelayOver;
 	public GameObject[] ItemsGenerationOnDeath;
 
 	void Awake()
 	{
-		isRandom = false;
+		isDelayOver = false;
 		// Detaches from the spawn parent so this enemy's own rotation toward the player stays in
 		// world space, independent of whatever it was placed under.
 		transform.parent = null;
@@ -28,19 +28,19 @@ public class EnemyAI : MonoBehaviour {
 		// A random 0 to 2.5 second delay before the AI runs staggers enemies so they do not all
 		// react on the same frame.
 		float timeSeconds = Random.Range (0f, 2.5f);
-		Invoke ("ForRandom", timeSeconds);
+		Invoke ("EndRandomDelay", timeSeconds);
 		// The player is looked up after one second; until then Player is null and Update does
 		// nothing.
-		Invoke ("lte" , 1f);
+		Invoke ("FindPlayer" , 1f);
 		Health = 100;
 		isFire = false;
 		isEnemySpoted = false;
 	}
-	private void ForRandom()
+	private void EndRandomDelay()
 	{
-		isRandom = true;
+		isDelayOver = true;
 	}
-	void lte()
+	void FindPlayer()
 	{
 		Player = GameObject.FindGameObjectWithTag ("Player").transform;
 	}
@@ -50,7 +50,7 @@ public class EnemyAI : MonoBehaviour {
 			PlayerDistance = Vector3.Distance (Player.transform.position, transform.position);
 		}
 		// The AI runs only while alive, after the player lookup and after the random delay.
-		if(Health > 0.0f && Player != null && isRandom)
+		if(Health > 0.0f && Player != null && isDelayOver)
 		{
 			EnemyAIDesign ();
 		}
